@@ -48,7 +48,7 @@ public static class Host
     /// <summary>Carries out one command, then runs its frames.</summary>
     public static void Run(string line)
     {
-        string[] w = line.Trim().Split(' ');
+        string[] w = line.Split(' ');
         string text = string.Join(" ", w.Skip(2));
         string named = w[0] == "press" ? w.ElementAtOrDefault(3) : new[] { "type", "hit", "enter", "leave", "show" }.Contains(w[0]) ? w.ElementAtOrDefault(1) : null;
         GameObject o = named == null ? null : GameObject.Find(named);
