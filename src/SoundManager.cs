@@ -32,7 +32,7 @@ public class SoundManager : MonoBehaviour {
 	/// the new flag.
 	/// </summary>
 	public bool ChangeZvuk(){
-		zvuk = !zvuk;
+		zvuk = PlayerPrefs.GetInt("VUDrinkoZvuk") != 1;
 		if(PlayerPrefs.GetInt("VUDrinkoZvuk") == 1 || !zvuk){
 			PlayerPrefs.SetInt("VUDrinkoZvuk",0);
 			GameObject.Find("sound").GetComponent<UnityEngine.UI.Image>().sprite = Resources.Load<Sprite> ("nosound");
