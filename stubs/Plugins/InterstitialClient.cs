@@ -34,7 +34,6 @@ internal class InterstitialClient : IGoogleMobileAdsInterstitialClient
 
     public void DestroyInterstitial()
     {
-        loaded = false;
     }
 
     public void SetInAppPurchaseParams(IInAppPurchaseListener listener, string androidPublicKey)

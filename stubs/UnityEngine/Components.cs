@@ -9,7 +9,7 @@ namespace UnityEngine
     public class Mesh : Object
     {
         public Vector3[] vertices = new Vector3[0];
-        public Color[] colors = new Color[0];
+        public Color[] colors;
     }
 
     public class MeshFilter : Component

@@ -59,9 +59,9 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
+        public float r, g, b;
 
-        public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; a = 1; }
+        public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; }
     }
 
     public static class Mathf
