@@ -130,9 +130,9 @@ public class GameTests
     [Fact]
     public void BoardIsSizedToTheDrinksWithShortenedNames()
     {
-        Board("Gin Tonic Water", "Whiskey", "Rum");
+        Board("Whiskey Sour", "Tequila", "Rum");
         Assert.Equal(new[] { -1f, 0, 1 }, new[] { 1, 2, 3 }.Select(i => Find("casa" + i).transform.position.x));
-        Assert.Equal(new[] { "Gin\nTonic", "Whisk", "Rum" }, new[] { 1, 2, 3 }.Select(i => Find("casa" + i).transform.Find("drink").GetComponent<EasyFontTextMesh>().Text));
+        Assert.Equal(new[] { "Whisk\nSour", "Tequi", "Rum" }, new[] { 1, 2, 3 }.Select(i => Find("casa" + i).transform.Find("drink").GetComponent<EasyFontTextMesh>().Text));
         Transform tabla = Find("Tabla").transform;
         Vector3[] pegs = Enumerable.Range(0, tabla.childCount).Select(i => tabla.GetChild(i).position).ToArray();
         Assert.Equal(new[] { 2, 3, 2, 3, 2 }, pegs.GroupBy(p => p.y).Select(row => row.Count()));
@@ -204,7 +204,9 @@ public class GameTests
     public void LeavingTheGlassResetsTheWinTimer()
     {
         Board("Gin", "Rum");
-        Run("click Button", "enter casa1", "wait 0.6", "leave casa1", "enter casa1", "wait 0.6");
+        Run("click Button", "enter casa1", "wait 0.6", "leave casa1", "wait 0.6");
+        Assert.False(Disc().isKinematic);
+        Run("enter casa1", "wait 0.6");
         Assert.False(Disc().isKinematic);
         Run("wait 0.5");
         Assert.True(Disc().isKinematic);
