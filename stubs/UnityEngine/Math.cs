@@ -49,7 +49,7 @@ namespace UnityEngine
 
         internal System.Numerics.Quaternion N { get { return new System.Numerics.Quaternion(x, y, z, w); } }
 
-        public static Quaternion identity { get { return new Quaternion(System.Numerics.Quaternion.Identity); } }
+        internal static Quaternion identity { get { return new Quaternion(System.Numerics.Quaternion.Identity); } }
 
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {

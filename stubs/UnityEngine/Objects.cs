@@ -62,13 +62,9 @@ namespace UnityEngine
             return component;
         }
 
-        /// <summary>Calls the method of that name, of any visibility, on each component.</summary>
         public void SendMessage(string methodName, object value)
         {
-            foreach (Component c in components.ToArray())
-            {
-                c.GetType().GetMethod(methodName, Engine.AnyMethod)?.Invoke(c, new[] { value });
-            }
+            foreach (Component c in components.ToArray()) Engine.Call(c, methodName, value);
         }
 
         internal GameObject Clone()
@@ -180,7 +176,6 @@ namespace UnityEngine
     public static class Engine
     {
         public const float FrameTime = 0.02f;
-        internal const BindingFlags AnyMethod = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         public static Dictionary<string, Action> scenes;
         public static List<GameObject> roots;
@@ -259,7 +254,11 @@ namespace UnityEngine
             return new[] { g }.Concat(g.transform.children.ToList().SelectMany(t => Tree(t.gameObject)));
         }
 
-        static void Call(MonoBehaviour b, string message) { b.GetType().GetMethod(message, AnyMethod)?.Invoke(b, null); }
+        /// <summary>The method of that name, of any visibility, where the component has one.</summary>
+        internal static void Call(Component c, string message, params object[] args)
+        {
+            c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(c, args);
+        }
 
         static void Remove(GameObject g)
         {
