@@ -307,7 +307,7 @@ public class Igra : MonoBehaviour
 
     /// <summary>
     /// The first press drops the disc. After that, a press shows an ad if the countdown has
-    /// expired. Otherwise it reloads the scene for a new round.
+    /// expired and the ad has loaded. Otherwise it reloads the scene for a new round.
     /// </summary>
     public void Button()
     {
@@ -332,14 +332,18 @@ public class Igra : MonoBehaviour
         }
         else if ((PlayerPrefs.GetInt("VUDrinkoCom") <= 0) && !adShow)
         {
-            // If the ad has not loaded, this press has no effect. Once it has shown, adShow sends
-            // later presses to the reload.
+            // If the ad has not loaded, this press reloads the scene. Once it has shown, adShow
+            // sends later presses to the reload.
             if (interstitial.IsLoaded())
             {
                 // The next ad comes after another 5 to 7 rounds.
                 PlayerPrefs.SetInt("VUDrinkoCom", Random.Range(5, 8));
                    adShow = true;
                 interstitial.Show();
+            }
+            else
+            {
+                StartCoroutine(PromenaScene("Igra"));
             }
         }
        else

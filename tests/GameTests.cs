@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -221,6 +223,12 @@ public class GameTests
         Assert.NotNull(Find("STRELA"));
         Assert.Equal(2, Count("analytics: screen view DRINKO_Igra"));
         Assert.Equal(countdown - 1, PlayerPrefs.GetInt("VUDrinkoCom"));
+        // The countdown has run out but the ad has not loaded, as when offline: Repeat still reloads.
+        PlayerPrefs.SetInt("VUDrinkoCom", 0);
+        typeof(Igra).GetField("interstitial", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Find("KONTROLER").GetComponent<Igra>(), new InterstitialAd("offline"));
+        Run("click Button", "click Button", "wait 0.04");
+        Assert.NotNull(Find("STRELA"));
+        Assert.Equal(3, Count("analytics: screen view DRINKO_Igra"));
     }
 
     [Fact]
