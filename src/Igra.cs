@@ -370,4 +370,9 @@ public class Igra : MonoBehaviour
     {
         GameObject.Find("Sound").GetComponent<SoundManager>().ChangeZvuk();
     }
+
+    void OnDestroy()
+    {
+        interstitial.Destroy();
+    }
 }

@@ -71,6 +71,9 @@ public class Podesavanje : MonoBehaviour
 			interstitial.Show();
 		}
 	}
+	void OnDestroy(){
+		interstitial.Destroy();
+	}
 
 	public void Back(){
 		GameObject.Find ("Sound").GetComponent<SoundManager> ().PlayClick ();

@@ -263,7 +263,11 @@ namespace UnityEngine
         static void Remove(GameObject g)
         {
             if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform); else roots.Remove(g);
-            foreach (GameObject o in Tree(g)) o.destroyed = true;
+            foreach (GameObject o in Tree(g))
+            {
+                o.destroyed = true;
+                foreach (Component c in o.components) Call(c, "OnDestroy");
+            }
         }
     }
 }

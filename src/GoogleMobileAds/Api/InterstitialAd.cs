@@ -29,5 +29,10 @@ public class InterstitialAd
     {
         client.ShowInterstitial();
     }
+
+    public void Destroy()
+    {
+        client.DestroyInterstitial();
+    }
 }
 }
