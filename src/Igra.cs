@@ -42,8 +42,8 @@ public class Igra : MonoBehaviour
         // The ad is requested here so it can be loading while the player aims.
         interstitial = new InterstitialAd(adUnitId);
 
-        AdRequest requesttt = new AdRequest.Builder().Build();
-        interstitial.LoadAd(requesttt);
+        AdRequest request = new AdRequest.Builder().Build();
+        interstitial.LoadAd(request);
 
 
         Screen.orientation = ScreenOrientation.AutoRotation;
@@ -59,12 +59,12 @@ public class Igra : MonoBehaviour
 
 
         /**************** Tabla ***************/
-        Vector3 abc = GameObject.Find("Tabla").transform.localScale;
+        Vector3 skala = GameObject.Find("Tabla").transform.localScale;
         // The board has N+2 rows of height and N columns of width; with N=15 the scale is y 17, z
         // 15.
-        abc.y = NUMBER_OF_DRINKS + 2;
-        abc.z = NUMBER_OF_DRINKS;
-        GameObject.Find("Tabla").transform.localScale = abc;
+        skala.y = NUMBER_OF_DRINKS + 2;
+        skala.z = NUMBER_OF_DRINKS;
+        GameObject.Find("Tabla").transform.localScale = skala;
 
         Vector3 pos = GameObject.Find("Tabla").transform.position;
         // Centring at half the height puts the bottom edge at y=0; with N=15 that is 8.5.
@@ -74,9 +74,9 @@ public class Igra : MonoBehaviour
 
         /**************** Desna strana ***************/
         GameObject side1 = (GameObject)Instantiate(Resources.Load("Side"));
-        abc = side1.transform.localScale;
-        abc.y = NUMBER_OF_DRINKS + 2;
-        side1.transform.localScale = abc;
+        skala = side1.transform.localScale;
+        skala.y = NUMBER_OF_DRINKS + 2;
+        side1.transform.localScale = skala;
 
         // The right wall sits at x = N/2, for example 7.5.
         pos.x = pos.x + (NUMBER_OF_DRINKS / 2f);
@@ -85,18 +85,18 @@ public class Igra : MonoBehaviour
 
         /**************** Leva strana ***************/
         GameObject side2 = (GameObject)Instantiate(Resources.Load("Side"));
-        side2.transform.localScale = abc;
+        side2.transform.localScale = skala;
 
         // 2*N/2f is N, so this moves the wall from +N/2 to -N/2.
         pos.x = pos.x - (2 * NUMBER_OF_DRINKS / 2f);
         side2.transform.position = pos;
 
         /**************** Kamera ***************/
-        Vector3 dsgfh = mainCamera.transform.position;
+        Vector3 pozicijaKamere = mainCamera.transform.position;
         // The camera looks at mid-height from height+5 back; with N=15 it sits at y 8.5, z -22.
-        dsgfh.y = abc.y / 2f;
-        dsgfh.z = -abc.y - 5;
-        mainCamera.transform.position = dsgfh;
+        pozicijaKamere.y = skala.y / 2f;
+        pozicijaKamere.z = -skala.y - 5;
+        mainCamera.transform.position = pozicijaKamere;
 
 
         /**************** Postavljanje GAZDE ***************/
@@ -130,15 +130,14 @@ public class Igra : MonoBehaviour
 
         /**************** Postavljanje tabli i bodeva ***************/
 
-        bool A = true;
-        Vector3 poz = Vector3.zero;
+        bool uzakRed = true;
         // There are N+2 rows, 0.7 apart. Narrow rows of N-1 pegs alternate with wide rows of N
         // pegs shifted by half a unit; with N=15 the narrow rows run from -6.5 to 6.5 and the wide
         // rows from -7 to 7.
         for (int i = 0; i < NUMBER_OF_DRINKS + 2; i++)
         {
             /**************** Postavljanje tabli ***************/
-            if (A)
+            if (uzakRed)
             {
                 pozicijaX = -NUMBER_OF_DRINKS / 2f + 1;
                 for (int j = 0; j < NUMBER_OF_DRINKS - 1; j++)
@@ -152,7 +151,7 @@ public class Igra : MonoBehaviour
                     tabla.transform.position = posT;
                   
                 }
-                A = false;
+                uzakRed = false;
             }
 
             /**************** Postavljanje bodeva ***************/
@@ -169,7 +168,6 @@ public class Igra : MonoBehaviour
                     posT.x = pozicijaX;
                     pozicijaX++;
                     bode.transform.position = posT;
-                    poz = posT;
 
                     // Edge pieces go at both ends of each wide row; the left one is turned 180°
                     // about its peg to mirror the right one.
@@ -194,7 +192,7 @@ public class Igra : MonoBehaviour
                         Ivica.transform.position = posA;
                     }
                 }
-                A = true;
+                uzakRed = true;
             }
 
             pozicijaY = pozicijaY + 0.7f;
@@ -324,7 +322,7 @@ public class Igra : MonoBehaviour
             mainCamera.GetComponent<Glow11.Glow11>().enabled = false;
             Material mat = Resources.Load("DiscNew", typeof(Material)) as Material;
             GameObject.Find("DISK").GetComponent<MeshRenderer>().material = mat;
-           mat = (Material)Resources.Load("CaseNotGlow", typeof(Material)) as Material;
+            mat = Resources.Load("CaseNotGlow", typeof(Material)) as Material;
             for (int i = 0; i < NUMBER_OF_DRINKS; i++)
             {
                 GameObject.Find("casa" + (i + 1)).transform.Find("object_1").GetComponent<MeshRenderer>().material = mat;
