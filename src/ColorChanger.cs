@@ -24,8 +24,8 @@ public class ColorChanger : MonoBehaviour
         // Abs of sine keeps each channel within 0 to 1; the three different time rates keep the
         // channels out of step.
         float r = Mathf.Abs(Mathf.Sin(Time.timeSinceLevelLoad + rand + dist));
-        float g = Mathf.Abs(Mathf.Sin((Time.timeSinceLevelLoad * 0.45f + rand + dist)));
-        float b = Mathf.Abs(Mathf.Sin((Time.timeSinceLevelLoad * 1.2f + 1f * rand + dist)));
+        float g = Mathf.Abs(Mathf.Sin(Time.timeSinceLevelLoad * 0.45f + rand + dist));
+        float b = Mathf.Abs(Mathf.Sin(Time.timeSinceLevelLoad * 1.2f + rand + dist));
         Color color = new Color(r, g, b);
         for (int i = 0; i < meshColors.Length; i++)
         {

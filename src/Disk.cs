@@ -67,9 +67,7 @@ public class Disk : MonoBehaviour
 
                 Transform dest = casa.transform.Find("drink").transform;
 
-                trenutno = 0.1f;
-
-                casa.transform.Find("drink").transform.rotation = Quaternion.Lerp(source.rotation, dest.rotation, Time.time * trenutno);
+                casa.transform.Find("drink").transform.rotation = Quaternion.Lerp(source.rotation, dest.rotation, Time.time * 0.1f);
 
                 Vector3 stari = casa.transform.Find("drink").transform.position;
                 stari.y += 0.1f;

@@ -84,7 +84,7 @@ public class Podesavanje : MonoBehaviour
 		for(int i = 0; i < NUMBER_OF_DRINKS; i++){
 			// A row counts as empty when its text has nothing but spaces, e.g. "   " gives length
 			// 0.
-			if(new String(GameObject.Find("drink" + (i+1)).transform.FindChild("InputField").transform.FindChild("Text").GetComponent<UnityEngine.UI.Text>().text.ToString().ToCharArray()).Replace(" ", string.Empty).Length == 0){
+			if(GameObject.Find("drink" + (i+1)).transform.FindChild("InputField").transform.FindChild("Text").GetComponent<UnityEngine.UI.Text>().text.Replace(" ", string.Empty).Length == 0){
 				// Clearing the input makes the placeholder warning visible in that row.
 				GameObject.Find("drink" + (i+1)).transform.FindChild("InputField").GetComponent<UnityEngine.UI.InputField>().text = string.Empty;
 				GameObject.Find("drink" + (i+1)).transform.FindChild("InputField").transform.FindChild("Placeholder").GetComponent<UnityEngine.UI.Text>().text = "YOU MUST ENTER BEVERAGE OR PLAYER NAME";
