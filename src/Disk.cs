@@ -37,11 +37,11 @@ public class Disk : MonoBehaviour
 
                 GameObject.Find("Sound").GetComponent<SoundManager>().PlayWin();
 
-                Vector3 o = GameObject.Find("DrinkUp").transform.position;
-                o.x = casa.transform.position.x;
+                Vector3 pozicija = GameObject.Find("DrinkUp").transform.position;
+                pozicija.x = casa.transform.position.x;
                 // Puts the label 3 units below the winning glass, keeping its own z.
-                o.y = casa.transform.position.y - 3;
-                GameObject.Find("DrinkUp").transform.position = o;
+                pozicija.y = casa.transform.position.y - 3;
+                GameObject.Find("DrinkUp").transform.position = pozicija;
 
                 GameObject.Find("DrinkUp").GetComponent<MeshRenderer>().enabled = true;
 

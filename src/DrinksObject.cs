@@ -48,10 +48,10 @@ public class DrinksObject : MonoBehaviour
     /// </summary>
     public string GetDrinkName(int i)
     {
-        string chars = this.pica[i];
+        string pice = this.pica[i];
         string tekst = string.Empty;
 
-        string[] words = chars.Split(' ');
+        string[] words = pice.Split(' ');
 
         if(words.Length >= 2)
         {
